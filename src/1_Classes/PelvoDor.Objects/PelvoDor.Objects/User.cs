@@ -1,0 +1,8 @@
+namespace PelvoDor.Objects
+{
+    public class User
+    {
+        public string UserName { get; set; }
+        public string Password { get; set; }
+    }
+}

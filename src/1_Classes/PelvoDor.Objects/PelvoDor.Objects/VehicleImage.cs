@@ -1,0 +1,7 @@
+namespace PelvoDor.Objects
+{
+    public class VehicleImage
+    {
+        public string Path { get; set; }
+    }
+}

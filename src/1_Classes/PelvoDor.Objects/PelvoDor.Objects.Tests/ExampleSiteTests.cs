@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace PelvoDor.Objects.Tests
@@ -12,14 +13,14 @@ namespace PelvoDor.Objects.Tests
         const string Template = "Welcome to the PelvoDor dealers' portal.";
 
         [Fact]
-        public void SignedInUserIsLookedUpKeptInSessionAndShownWithTemplate()
+        public async Task SignedInUserIsLookedUpKeptInSessionAndShownWithTemplate()
         {
             HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
             FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { ["login"] = "dealer1" });
 
-            string signedIn = client.PostAsync(Page, form).Result.Content.ReadAsStringAsync().Result;
-            string again = client.GetStringAsync(Page).Result;
-            string anonymous = new HttpClient().GetStringAsync(Page).Result;
+            string signedIn = await (await client.PostAsync(Page, form)).Content.ReadAsStringAsync();
+            string again = await client.GetStringAsync(Page);
+            string anonymous = await new HttpClient().GetStringAsync(Page);
 
             foreach (string html in new[] { signedIn, again })
             {

@@ -53,8 +53,13 @@ void Serve(TcpClient client)
                 stream.Write(payload);
             }
         }
-        catch (IOException)
+        catch (EndOfStreamException)
         {
+        }
+        catch (Exception e)
+        {
+            // a request it can't answer closes that connection only
+            Console.Error.WriteLine(e.Message);
         }
     }
 }

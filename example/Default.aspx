@@ -8,7 +8,7 @@
             System.Web.Security.FormsAuthentication.SetAuthCookie(Request.Form["login"], false);
             Response.Redirect("Default.aspx");
         }
-        if (PortalUser == null)
+        if (PortalUser == null || !PortalUser.IsLoggedIn)
         {
             PortalUser = GetCurrentUser();
         }
@@ -20,7 +20,7 @@
     <form method="post">
         <input name="login" /> <button type="submit">Sign in</button>
     </form>
-    <% if (PortalUser != null) { %>
+    <% if (PortalUser != null && PortalUser.IsLoggedIn) { %>
     <p>Username: <%: PortalUser.Username %></p>
     <p>UserID: <%: PortalUser.UserID %></p>
     <p>UserType: <%: PortalUser.UserType %></p>

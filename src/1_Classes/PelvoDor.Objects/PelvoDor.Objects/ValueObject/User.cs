@@ -78,6 +78,7 @@ namespace PelvoDor.Objects.ValueObject
             catch (Exception)
             {
                 uid = 0;
+                IsLoggedIn = false;
             }
             finally
             {

@@ -21,15 +21,15 @@ namespace PelvoDor.Objects
 
         public static bool VerifyHash(byte[] data, byte[] hash, byte[] salt)
         {
-            byte[] ComputeHashValue = ComputeHash(data, salt);
+            byte[] computedHash = ComputeHash(data, salt);
 
-            if (ComputeHashValue.Length != hash.Length)
+            if (computedHash.Length != hash.Length)
                 return false;
             else
             {
                 for (int iter = 0; iter < hash.Length; iter++)
                 {
-                    if (!hash[iter].Equals(ComputeHashValue[iter]))
+                    if (!hash[iter].Equals(computedHash[iter]))
                         return false;
                 }
 
